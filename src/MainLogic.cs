@@ -125,6 +125,7 @@ public class MainLogic : MonoBehaviour
         m_Cylinder.color = m_PlatColor.cylinder;
         m_LevelOver.material.color = m_PlatColor.ball;
         m_Background.ChangeMaterial(m_PlatColor.BgMaterial);
+        m_Background.ChangeColor(m_PlatColor.background, m_PlatColor.backgroundTo);
     }
 
     private void Init()

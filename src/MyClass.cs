@@ -1,5 +1,4 @@
 using System;
-using SmileyLib;
 using UnityEngine;
 
 /// <summary>

@@ -92,7 +92,7 @@ public class Panel_Fail : PanelView
 
     public void OnClickSecondChance()
     {
-        TelroMexSdk.Agent.sendSimpleEvent(TrackingHelper.GaRewardedFunnelSecondChanceButtonSlotClick);
+        SuGameSdk.Agent.sendSimpleEvent(TrackingHelper.GaRewardedFunnelSecondChanceButtonSlotClick);
         Debug.Log("复活");
 
         AudioController.Play("button");

@@ -221,7 +221,7 @@ public class UserDataManager : MonoBehaviour
             int time1 = int.Parse(RateTime);
             Debug.Log(dt1.ToString() + "dt1是");
             Debug.Log(time1.ToString() + "time1是");
-            TelroMexSdk.Agent.sendSimpleEvent("ShowRate");
+            SuGameSdk.Agent.sendSimpleEvent("ShowRate");
             Debug.Log("ShowRate被调用");
             if (dt1 > time1)
             {

@@ -1,6 +1,5 @@
 using Sirenix.OdinInspector;
 using UnityEngine;
-using UnityEngine.Rendering;
 
 [System.Serializable, HideMonoScript]
 public class ValueManager : MonoBehaviour

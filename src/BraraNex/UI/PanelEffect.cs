@@ -9,7 +9,7 @@ namespace BraraNex.UI
     /// </summary>
     public class PanelEffect: MonoBehaviour
     {
-        private Panel self;
+        private PanelView self;
         private float alpha;
 
         // 默认特效偏移值
@@ -26,7 +26,7 @@ namespace BraraNex.UI
         /// scaled to zero for zoom or fully transparent for slides, so the first show starts from
         /// the hidden state.
         /// </summary>
-        public void InitView(Panel panel)
+        public void InitView(PanelView panel)
         {
             this.self = panel;
 
