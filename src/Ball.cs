@@ -211,6 +211,7 @@ public class Ball : MonoBehaviour
                     AudioController.Play("扇形层落下");
                     plat.ActiveDrop();
                     GameManager.mainLogic.PassPlat();
+                    return;
                 }
                 else
                 {
@@ -275,6 +276,7 @@ public class Ball : MonoBehaviour
                     AudioController.Play("扇形层落下");
                     plat.ActiveDrop();
                     GameManager.mainLogic.PassPlat();
+                    return;
                 }
                 else
                 {
