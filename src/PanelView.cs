@@ -20,25 +20,12 @@ public class PanelView : MonoBehaviour
     }
 
     /// <summary>
-    /// The panel's CanvasGroup alpha; the CanvasGroup is added when the panel has none.
+    /// The alpha of the panel's CanvasGroup.
     /// </summary>
     public float alpha
     {
-        get { return canvasGroup.alpha; }
-        set { canvasGroup.alpha = value; }
-    }
-
-    private CanvasGroup canvasGroup
-    {
-        get
-        {
-            CanvasGroup group = GetComponent<CanvasGroup>();
-            if (group == null)
-            {
-                group = gameObject.AddComponent<CanvasGroup>();
-            }
-            return group;
-        }
+        get { return GetComponent<CanvasGroup>().alpha; }
+        set { GetComponent<CanvasGroup>().alpha = value; }
     }
 
     public virtual void OnOpenFinish()

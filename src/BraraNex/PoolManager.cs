@@ -55,7 +55,6 @@ namespace BraraNex
                 return null;
             }
             GameObject copy = Instantiate(prefab);
-            copy.SetActive(true);
             m_Names[copy] = name;
             return copy;
         }
@@ -69,12 +68,7 @@ namespace BraraNex
             {
                 return;
             }
-            string name;
-            if (!m_Names.TryGetValue(go, out name))
-            {
-                name = go.name;
-                m_Names[go] = name;
-            }
+            string name = m_Names[go];
             List<GameObject> pooled;
             if (!m_Pooled.TryGetValue(name, out pooled))
             {
