@@ -114,7 +114,7 @@ public class Ball : MonoBehaviour
     /// </summary>
     bool SuperPass(Plat plat)
     {
-        if (GameManager.mainLogic.passPlatWithOutStop >= 3)
+        if (plat != null && GameManager.mainLogic.passPlatWithOutStop >= 3)
         {
             plat.platColor = m_Color;
             plat.triggerColor = m_Color;
@@ -235,6 +235,7 @@ public class Ball : MonoBehaviour
                             GameManager.mainLogic.Used++;
                             Invisiable();
                             isInvisible = true;
+                            return;
                         }
 
                     }
@@ -267,11 +268,11 @@ public class Ball : MonoBehaviour
                 return;
 
             default:
-                if (plat.isFall)
+                if (plat != null && plat.isFall)
                 {
                     return;
                 }
-                if (GameManager.mainLogic.Invincible)
+                if (GameManager.mainLogic.Invincible && plat != null)
                 {
                     AudioController.Play("扇形层落下");
                     plat.ActiveDrop();
@@ -308,9 +309,9 @@ public class Ball : MonoBehaviour
         }
 
 
-        // Shared ending for cases that break out of the switch: break through when invincible,
-        // otherwise bounce and reset the pass streak.
-        if (GameManager.mainLogic.Invincible)
+        // Shared ending for cases that break out of the switch: break through a ring when
+        // invincible, otherwise bounce and reset the pass streak.
+        if (GameManager.mainLogic.Invincible && plat != null)
         {
             AudioController.Play("扇形层落下");
             plat.ActiveDrop();

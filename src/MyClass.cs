@@ -18,12 +18,8 @@ class MyClass
     /// platform, 6 to 14 is the level start, 15 to 24 is the middle, and 25 or more is the late
     /// part.
     /// </summary>
-    public void level1()
+    public void level1(int index, Plat _prevPlat)
     {
-        int index = 0;
-
-        Plat _prevPlat = null;
-
         int randomValue = 0;
 
         // The bands are tested in rising order, so each else-if only sees indexes above the

@@ -64,12 +64,14 @@ public class Plat : MonoBehaviour
     }
 
     /// <summary>
-    /// Resets a pooled ring before reuse: re-arms the trigger and puts parts back at the centre.
+    /// Resets a pooled ring before reuse: cancels a pending recycle, re-arms the trigger and puts
+    /// parts back at the centre.
     /// </summary>
     public void OnInit()
     {
         m_IsFall = false;
         Timing.KillCoroutines(m_RemoveTimingTag);
+        CancelInvoke();
         m_TriggerCollider.enabled = true;
         for (int i = 0; i < m_Parts.Length; ++i)
         {

@@ -100,7 +100,8 @@ public class ShopTests
         Image icon = scene.ui.Invisible.GetComponent<Image>();
         Assert.True(scene.Click("Invisible"));
         Assert.True(scene.mainLogic.Invisiable);
-        Launch.RunUntil(scene, () => icon.color == Color.gray, 2);
+        string printed = Launch.Printed(() => Launch.RunUntil(scene, () => icon.color == Color.gray, 2));
+        Assert.Single(printed.Split('\n'), line => line.Contains("[audio] play 球落下"));
         float y = scene.ball.transform.position.y;
         scene.Run(0.1f);
         Assert.True(scene.ball.transform.position.y > y);
