@@ -160,6 +160,13 @@ public class ShopTests
         Assert.True(shop.gameObject.activeSelf);
         Assert.Equal(Vector2.zero, shop.rectTransform.anchoredPosition);
         Assert.Equal(1f, shop.alpha, 3);
+
+        shop.hideEffect = PanelEffectType.zoom;
+        shop.Hide();
+        scene.Run(0.6f);
+        shop.Show();
+        scene.Run(0.6f);
+        Assert.Equal(Vector3.one, shop.rectTransform.localScale);
     }
 
     [Fact]

@@ -69,9 +69,11 @@ namespace BraraNex.UI
         public void SlideIn(Vector2 position)
         {
             // Alpha is forced to 1 first so zoom and the _all slides appear opaque, and the plain
-            // slides then drop it back to 0 in SlidePrepare.
+            // slides then drop it back to 0 in SlidePrepare. The scale is reset too, since a zoom
+            // hide leaves it at 0.
             alpha = 1;
             self.alpha = alpha;
+            self.rectTransform.localScale = Vector3.one;
             ((Component)self).gameObject.SetActive(true);
             switch (self.showEffect)
             {
