@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 
@@ -147,11 +148,11 @@ public class UserDataManager : MonoBehaviour
         m_NoAds = ObscuredPrefs.GetBool(m_ID_NoAds, false);
         m_NewDay = ObscuredPrefs.GetBool(m_ID_IsNewDay, false);
         // On first run or while never asked, the rating deadline is set to now plus 12 hours as
-        // "MMddHH", e.g. 3 May 14:00 gives "050502".
+        // "yyyyMMddHH", e.g. 3 May 2026 14:00 gives "2026050402".
         if (IsRate == 0)
         {
             System.DateTime dt1 = DateTime.Now.AddHours(12);
-            RateTime = string.Format("{0:MMddHH}", dt1);
+            RateTime = string.Format(CultureInfo.InvariantCulture, "{0:yyyyMMddHH}", dt1);
             Debug.Log(RateTime);
 
             PlayerPrefs.SetString(m_ID_Time, RateTime);
@@ -175,14 +176,14 @@ public class UserDataManager : MonoBehaviour
         {
             Debug.Log("现在：" + DateTime.Now.Date + "----" + "过去：" + dayString);
     
-            // The saved string is parsed with the current culture, so it must be in the same short
-            // date format used when writing it.
-            int offset = (DateTime.Now.Date - Convert.ToDateTime(dayString)).Days;
+            // The saved string is written and parsed in the invariant culture, so a change of
+            // language or region between runs still reads it.
+            int offset = (DateTime.Now.Date - Convert.ToDateTime(dayString, CultureInfo.InvariantCulture)).Days;
             if (offset >= 1)
             {
                 m_NewDay = true;
                 //更值为现在的日期
-                dayString = System.DateTime.Now.ToShortDateString();
+                dayString = System.DateTime.Now.ToString("d", CultureInfo.InvariantCulture);
                 ObscuredPrefs.SetBool(m_ID_IsNewDay, m_NewDay);
                 ObscuredPrefs.SetString(m_ID_LastPlayDay, dayString);
                 Debug.Log("新的一天====" + m_NewDay);
@@ -192,7 +193,7 @@ public class UserDataManager : MonoBehaviour
 
         }
 
-        dayString = System.DateTime.Now.ToShortDateString();
+        dayString = System.DateTime.Now.ToString("d", CultureInfo.InvariantCulture);
         ObscuredPrefs.SetString(m_ID_LastPlayDay, dayString);
 
         m_NewDay = false;
@@ -213,10 +214,9 @@ public class UserDataManager : MonoBehaviour
         {
             System.DateTime dt = DateTime.Now;
 
-            string Timer = string.Format("{0:MMddHH}", dt);
+            string Timer = string.Format(CultureInfo.InvariantCulture, "{0:yyyyMMddHH}", dt);
             Debug.Log(Timer);
-            // "MMddHH" compares as a number only within one year; a deadline in December is never
-            // passed in January.
+            // "yyyyMMddHH" compares as a number across the turn of the year.
             int dt1 = int.Parse(Timer);
             int time1 = int.Parse(RateTime);
             Debug.Log(dt1.ToString() + "dt1是");

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
@@ -32,9 +33,9 @@ public class SaveTests
         data.gold = 25;
         data.isMute = true;
         data.NoVibration = true;
-        data.RateTime = "123123";
+        data.RateTime = "2100010100";
         data.IsRate = 5;
-        ObscuredPrefs.SetString("save - lastDay", DateTime.Now.AddDays(-1).ToShortDateString());
+        ObscuredPrefs.SetString("save - lastDay", DateTime.Now.AddDays(-1).ToString("d", CultureInfo.InvariantCulture));
         ObscuredPrefs.Save();
 
         PlayerPrefs.Unload();
@@ -43,9 +44,20 @@ public class SaveTests
         Assert.Equal(25, data.gold);
         Assert.True(data.isMute);
         Assert.True(data.NoVibration);
-        Assert.Equal("123123", data.RateTime);
+        Assert.Equal("2100010100", data.RateTime);
         Assert.Equal(6, data.IsRate);
         Assert.True(data.IsNewDay());
         Assert.False(data.IsNewDay());
+
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        try
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+            Assert.False(data.IsNewDay());
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 }
