@@ -38,7 +38,7 @@ public class Ball : MonoBehaviour
     /// animation above 10.5 (15 * 0.7).
     /// </summary>
     private int _maxSpeed = 15;
-    private int i = 0;
+    private int m_DirtIndex = 0;
     private bool isShow;
     private Ray _ray;
     /// <summary>
@@ -134,30 +134,30 @@ public class Ball : MonoBehaviour
         }
         // The decal for this slot is created on first use and reused afterwards; both branches
         // then place it and wrap the index after slot 2.
-        if (Dirts[i] == null)
+        if (Dirts[m_DirtIndex] == null)
         {
-            Dirts[i] = GameObject.Instantiate(Hiteffect);
-            if (i < 2)
+            Dirts[m_DirtIndex] = GameObject.Instantiate(Hiteffect);
+            if (m_DirtIndex < 2)
             {
                 setHitEffect(hit);
             }
             else
             {
                 setHitEffect(hit);
-                i = 0;
+                m_DirtIndex = 0;
             }
 
         }
         else
         {
-            if (i < 2)
+            if (m_DirtIndex < 2)
             {
                 setHitEffect(hit);
             }
             else
             {
                 setHitEffect(hit);
-                i = 0;
+                m_DirtIndex = 0;
             }
         }
 
@@ -431,18 +431,18 @@ public class Ball : MonoBehaviour
         GameManager.mainLogic.Invisiable = true;
         disInvic = true;
     }
-    float cdtime1 = 0;
+    float invincibleCdtime = 0;
     /// <summary>
     /// Pins the current decal slot to the hit collider just above the contact point so it moves
     /// with the platform, then advances the index.
     /// </summary>
     private void setHitEffect(RaycastHit hit)
     {
-        Dirts[i].transform.SetParent(hit.collider.gameObject.transform);
-        Dirts[i].transform.position = new Vector3(hit.point.x, hit.point.y+0.05f, hit.point.z);
-        Dirts[i].transform.localScale = new Vector3(0.5f, 0.5f, 1);
-        Dirts[i].GetComponent<Renderer>().material.color = color;
-        i++;
+        Dirts[m_DirtIndex].transform.SetParent(hit.collider.gameObject.transform);
+        Dirts[m_DirtIndex].transform.position = new Vector3(hit.point.x, hit.point.y+0.05f, hit.point.z);
+        Dirts[m_DirtIndex].transform.localScale = new Vector3(0.5f, 0.5f, 1);
+        Dirts[m_DirtIndex].GetComponent<Renderer>().material.color = color;
+        m_DirtIndex++;
     }
     /// <summary>
     /// Two-second wind-down after invincibility, draining the icon fill; once it ends, trap hits
@@ -450,8 +450,8 @@ public class Ball : MonoBehaviour
     /// </summary>
     private void disInvicible()
     {
-        cdtime1 += Time.deltaTime;
-        if (cdtime1 <= 2)
+        invincibleCdtime += Time.deltaTime;
+        if (invincibleCdtime <= 2)
         {
             invi.fillAmount -= Time.deltaTime / 2;
         }
@@ -462,7 +462,7 @@ public class Ball : MonoBehaviour
             isInvisible = false;
             UI._instance.Invincible.GetComponent<Image>().color = Color.white;
             UI._instance.Invincible.gameObject.SetActive(false);
-            cdtime1 = 0;
+            invincibleCdtime = 0;
             disInvic = false;
         }
     }

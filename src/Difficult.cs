@@ -17,7 +17,7 @@ public class Difficult
     /// <summary>
     /// deep is the platform index from the top; depth 0 is always type 0 whatever the level.
     /// </summary>
-    public static void GetPlet(Plat plat, int level, int deep)
+    public static void GetPlat(Plat plat, int level, int deep)
     {
         if (deep == 0)
         {

@@ -215,7 +215,7 @@ public class MainLogic : MonoBehaviour
 
             GameManager.ui.m_success.Success = (GameManager.userData.level+1).ToString();
             GameManager.camera2D.Shake(true, true);
-            Facebook.Unity.FB.LogAppEvent(TrackingHelper.GaPlayFinsihLevel,(float)m_CurrentLevel,ADManager.Instance.dic);
+            Facebook.Unity.FB.LogAppEvent(TrackingHelper.GaPlayFinishLevel,(float)m_CurrentLevel,ADManager.Instance.dic);
             ADManager.Instance.dic.Clear();
             UI._instance. m_fail.m_ReviveBtn.gameObject.SetActive(true);
             GoNextLevel();
@@ -298,8 +298,8 @@ public class MainLogic : MonoBehaviour
         UI._instance.m_fail.gameObject.SetActive(false);
         // Ball is dropped 10 units above the platform after the one it reached; requires
         // m_CurrentArrive + 1 to be below m_PlatNum.
-        var mPlatPositionY = m_Plats[m_CurrentArrive + 1].transform.position;
-        m_Player.transform.position = new Vector3(m_Player.transform.position.x, mPlatPositionY.y + 10,
+        var platPosition = m_Plats[m_CurrentArrive + 1].transform.position;
+        m_Player.transform.position = new Vector3(m_Player.transform.position.x, platPosition.y + 10,
             m_Player.transform.position.z);
         GameManager.camera2D.SetPosition(m_PlayerCore.y + 8);
         // The reached platform is replaced by a rebuilt, unrotated one using data level 0.
@@ -376,19 +376,19 @@ public class MainLogic : MonoBehaviour
         }
         else if (level <= 2)
         {
-            Difficult.GetPlet(item, 0, deep);
+            Difficult.GetPlat(item, 0, deep);
         }
         else if (level <= 5)
         {
-            Difficult.GetPlet(item, 1, deep);
+            Difficult.GetPlat(item, 1, deep);
         }
         else if (level <= 8)
         {
-            Difficult.GetPlet(item, 2, deep);
+            Difficult.GetPlat(item, 2, deep);
         }
         else
         {
-            Difficult.GetPlet(item, level / 5, deep);
+            Difficult.GetPlat(item, level / 5, deep);
         }
 
         item.name += " - " + deep;

@@ -89,20 +89,20 @@ public class TouchManager : MonoBehaviour
         // Dragging right turns the column negatively.
         worldDegree = m_TouchDegree - moveDegree;
         // Stores the quaternion y component, not an angle in degrees.
-        y = m_Cylinder.localRotation.y;
+        moveRotationY = m_Cylinder.localRotation.y;
     }
-    public float y;
-    public float y1;
+    public float moveRotationY;
+    public float upRotationY;
     private void OnTouchUp() {
-        y1 = m_Cylinder.localRotation.y;
+        upRotationY = m_Cylinder.localRotation.y;
         if (GameManager.mainLogic.gameOver)
             return;
-        if (y - y1 > 0)            {
+        if (moveRotationY - upRotationY > 0)            {
             m_Cylinder.Rotate(Vector3.up * 50);
 
 
         }
-        else  if (y - y1 < 0) {
+        else  if (moveRotationY - upRotationY < 0) {
             m_Cylinder.Rotate( Vector3.down*50);
         }
         else {

@@ -5,7 +5,7 @@ public static class TrackingHelper
 {
     // Level events.
     public const string GaPlayStartLevel = "play_start_level";
-    public const string GaPlayFinsihLevel = "play_finish_level";
+    public const string GaPlayFinishLevel = "play_finish_level";
     public const string GaPlayFailLevel = "play_fail_level";
 
     // Second chance offered on the fail panel.

@@ -73,15 +73,15 @@ namespace BraraNex.UI
         /// </summary>
         void Start()
         {
-            Vector2 iuSize = m_CanvasScaler.referenceResolution;
+            Vector2 designSize = m_CanvasScaler.referenceResolution;
 
             if (m_CanvasScaler.matchWidthOrHeight == 0)
             {
-                this.m_UISize = MathScreen(true, iuSize);
+                this.m_UISize = MatchScreen(true, designSize);
             }
             else if (m_CanvasScaler.matchWidthOrHeight == 1)
             {
-                this.m_UISize = MathScreen(false, iuSize);
+                this.m_UISize = MatchScreen(false, designSize);
             }
 
             // The right inset of the UI layer is subtracted from both axes equally, including
@@ -95,11 +95,11 @@ namespace BraraNex.UI
         /// 计算真实适配大小
         /// </summary>
         /// <returns></returns>
-        private Vector2 MathScreen(bool mathWidth, Vector2 designSize)
+        private Vector2 MatchScreen(bool matchWidth, Vector2 designSize)
         {
             Vector2 newUISize = Vector2.zero;
 
-            if (mathWidth)
+            if (matchWidth)
             {
                 float scaleRate = (float)Screen.width / designSize.x;
 

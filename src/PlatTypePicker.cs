@@ -6,9 +6,9 @@ using UnityEngine;
 /// (0 first, 1 big, 2 small, 3 regular, 4 diamond, 5 heart) and passes it to PlatData.InitPlatData
 /// together with the previous platform.
 /// </summary>
-class MyClass
+class PlatTypePicker
 {
-    public MyClass()
+    public PlatTypePicker()
     {
     }
 
