@@ -358,7 +358,7 @@ public class Ball : MonoBehaviour
             }
         }
         // Motion is limited to the vertical axis; any sideways velocity is discarded each step.
-        float animationSpeed = Mathf.Abs(this.m_Rigidbody.velocity.y) > _maxSpeed * 0.7f ? 1.5f : 0.5f;
+        float animationSpeed = Mathf.Abs(m_Rigidbody.velocity.y) > _maxSpeed * 0.7f ? 1.5f : 0.5f;
         m_Rigidbody.velocity = new Vector3(0, Mathf.Clamp(m_Rigidbody.velocity.y, -_maxSpeed, _maxSpeed), 0);
         m_Animator.SetFloat("speed", animationSpeed);
 

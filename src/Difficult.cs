@@ -625,7 +625,6 @@ public class Difficult
     /// </summary>
     static void GetLevel_0_plat(Plat plat, int deep)
     {
-        int pro = 0;
         PlatData.InitPlatData(0, -1, plat);
     }
 

@@ -69,10 +69,8 @@ public class GameManager : MonoBehaviour
 
     void Start()
     {
-        int x = 0;
         ui.Init();
         Time.timeScale = 1;
-        Debug.Log(x);
         // Level data must be set before StartGame, which reads the current level.
         m_MainLogic.InitLevelData();
         m_MainLogic.StartGame();

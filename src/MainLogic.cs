@@ -101,7 +101,7 @@ public class MainLogic : MonoBehaviour
         Havetools = 0;
         Debug.Log("开始游戏");
         UI._instance.m_fail.gameObject.SetActive(false);
-        var data = PlatData.GetInstance();
+        PlatData.GetInstance();
         GameManager.camera2D.Follow(true);
         GameManager.touch.InitData();
         ChangeWorldColor();
@@ -152,7 +152,7 @@ public class MainLogic : MonoBehaviour
         // places index i at m_StartPlatY - (i + 1) * spacing.
         m_StartPlatY = m_PlayerCore.y - 5 + m_PlatDistance;
         m_PassPlatWithOutStop = 0;
-        m_Player.transform.localPosition = m_PlayerCore + new Vector3(0, 0, 0);
+        m_Player.transform.localPosition = m_PlayerCore;
         GameManager.camera2D.SetPosition(m_PlayerCore.y + 8);
         GameManager.camera2D.Init();
     }
@@ -215,7 +215,7 @@ public class MainLogic : MonoBehaviour
 
             GameManager.ui.m_success.Success = (GameManager.userData.level+1).ToString();
             GameManager.camera2D.Shake(true, true);
-            Facebook.Unity.FB.LogAppEvent(TrackingHelper.GaPlayFinishLevel,(float)m_CurrentLevel,ADManager.Instance.dic);
+            Facebook.Unity.FB.LogAppEvent(TrackingHelper.GaPlayFinishLevel,m_CurrentLevel,ADManager.Instance.dic);
             ADManager.Instance.dic.Clear();
             UI._instance. m_fail.m_ReviveBtn.gameObject.SetActive(true);
             GoNextLevel();

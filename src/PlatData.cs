@@ -10,7 +10,7 @@ using UnityEngine;
 /// "Plat_&lt;level&gt;_&lt;index&gt;". Layouts are built in the background by LoadPlat, or on
 /// demand when a caller needs one first.
 /// </summary>
-public class PlatData : object
+public class PlatData
 {
 	/// <summary>
 	/// Creating the instance also starts the background build, so the first GetInstance call begins
@@ -62,18 +62,11 @@ public class PlatData : object
 			}
 			else
 			{
-				string _key = string.Concat(new object[]
-				{
-					"Plat_",
-					_level,
-					"_",
-					_index
-				});
+				string _key = "Plat_" + _level + "_" + _index;
 				this.CreatePlat(_key);
 				_index++;
 			}
 		}
-		yield break;
 	}
 
 	/// <summary>
@@ -945,7 +938,7 @@ public class PlatData : object
 			}
 			// Vector2 is a struct, so the part receives its own copy of the range, and the cached
 			// detail is never changed through the part.
-			part.rotation = this.rotation + Vector2.zero;
+			part.rotation = this.rotation;
 			// The stored angle becomes a rotation about the Y axis only.
 			part.coreRotation = new Vector3(0f, this.coreRotation, 0f);
 			// A single scale value gives a uniform scale. For example, 1.02 becomes (1.02, 1.02,

@@ -54,8 +54,8 @@ public class PlatPart : MonoBehaviour
 
         m_Collider.isTrigger = true;
         transform.localRotation = Quaternion.Euler(0f, m_CoreRotation.y, 0f);
-        transform.localScale = m_CoreScale + Vector3.zero;
-        m_CurrentRotation = m_CoreRotation + Vector3.zero;
+        transform.localScale = m_CoreScale;
+        m_CurrentRotation = m_CoreRotation;
         // Only parts whose two limits differ by at least 5 degrees sway; smaller ranges stay
         // fixed.
         m_HasRotate = Mathf.Abs(m_Rotation.x - m_Rotation.y) >= 5f;

@@ -99,7 +99,7 @@ public class UserDataManager : MonoBehaviour
             if (m_Gold == value) return;
 
             m_Gold = value;
-            ObscuredPrefs.SetInt(m_ID_Gold, (int)m_Gold);
+            ObscuredPrefs.SetInt(m_ID_Gold, m_Gold);
             ObscuredPrefs.Save();
         }
     }

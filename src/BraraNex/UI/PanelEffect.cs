@@ -16,10 +16,10 @@ namespace BraraNex.UI
         private readonly Vector2 effectOffsetValue = new Vector2(200,200);
 
         // ui动画显示时间
-        private readonly float in_time = 0.5f;
+        private readonly float in_time = AppConst.panel_showTime;
 
         // ui动画隐藏时间
-        private readonly float out_time = 0.5f;
+        private readonly float out_time = AppConst.panel_hideTime;
 
         /// <summary>
         /// Must run before SlideIn or SlideOut, which dereference self. Leaves the panel inactive,
@@ -74,12 +74,12 @@ namespace BraraNex.UI
             alpha = 1;
             self.alpha = alpha;
             self.rectTransform.localScale = Vector3.one;
-            ((Component)self).gameObject.SetActive(true);
+            self.gameObject.SetActive(true);
             switch (self.showEffect)
             {
                 case PanelEffectType.zoom:
                     self.rectTransform.localScale = Vector3.zero;
-                    self.rectTransform.anchoredPosition = new Vector2(position.x, position.y);
+                    self.rectTransform.anchoredPosition = position;
                     // SetUpdate(true) runs the tween on unscaled time, so panels still animate
                     // while Time.timeScale is 0. OutBack overshoots slightly past the target
                     // before settling.

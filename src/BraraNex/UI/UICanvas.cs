@@ -101,14 +101,14 @@ namespace BraraNex.UI
 
             if (matchWidth)
             {
-                float scaleRate = (float)Screen.width / designSize.x;
+                float scaleRate = Screen.width / designSize.x;
 
                 newUISize.x = designSize.x;
                 newUISize.y = Screen.height / scaleRate;
             }
             else
             {
-                float scaleRate = (float)Screen.height / designSize.y;
+                float scaleRate = Screen.height / designSize.y;
 
                 newUISize.y = designSize.y;
                 newUISize.x = Screen.width / scaleRate;
