@@ -110,7 +110,7 @@ public class Panel_Fail : PanelView
 
         AudioController.Play("button");
         GameManager.mainLogic.RepeatCurrentLevel();
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
         ADManager.Instance.HideBanner();
     }
 }
